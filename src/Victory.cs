@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Victory : MonoBehaviour
+{
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if(collision.gameObject.CompareTag("Player") == true)
+        {
+            // Any contact with the player here ends the run in the Vitoria scene.
+            SceneManager.LoadScene("Vitoria");
+        }
+    }
+}
