@@ -46,13 +46,14 @@ public static class Host
         else if (words[0] != "wait")
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
-            var button = Engine.Active<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(words[0], flags, Type.EmptyTypes) != null);
-            if (button == null)
+            var (button, click) = Engine.Active<MonoBehaviour>().Select(b => (b, b.GetType().GetMethod(words[0], flags, Type.EmptyTypes)))
+                .FirstOrDefault(found => found.Item2 != null);
+            if (click == null)
             {
                 Console.WriteLine("no button " + words[0] + " here");
                 return;
             }
-            button.GetType().GetMethod(words[0], flags, Type.EmptyTypes).Invoke(button, null);
+            click.Invoke(button, null);
         }
         Frames(n);
     }
