@@ -44,9 +44,8 @@ public class Menu_Controller : MonoBehaviour
 
     private void Game()
     {
-        // This clears every saved pref before a new run, including the coin count and the chosen
-        // language.
-        PlayerPrefs.DeleteAll();
+        // This clears the saved coin count before a new run; the chosen language is kept.
+        PlayerPrefs.DeleteKey("Bitcoin");
         SceneManager.LoadScene("Loading");
     }
 

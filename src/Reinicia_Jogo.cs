@@ -13,8 +13,9 @@ public class Reinicia_Jogo : MonoBehaviour
 
     void Restart()
     {
-        // Wipes saved prefs, which resets the coin count, then restarts through the loading scene.
-        PlayerPrefs.DeleteAll();
+        // Deletes the saved coin count, keeping the chosen language, then restarts through the
+        // loading scene.
+        PlayerPrefs.DeleteKey("Bitcoin");
         SceneManager.LoadScene("Loading");
     }
 }

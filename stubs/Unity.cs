@@ -164,7 +164,7 @@ public static class PlayerPrefs
 
     public static int GetInt(string key) => Prefs.TryGetValue(key, out var value) ? value : 0;
     public static void SetInt(string key, int value) { Prefs[key] = value; Save(); }
-    public static void DeleteAll() { Prefs.Clear(); Save(); }
+    public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
     public static void Use(string name) { file = name; prefs = null; }
 
     static void Save()

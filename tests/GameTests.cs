@@ -84,8 +84,8 @@ public class GameTests
     public void A_new_run_clears_the_prefs_and_fills_the_bar_into_Jogo()
     {
         PlayerPrefs.SetInt("Bitcoin", 3);
-        Do("Go_To_Game");
-        Assert.Equal(("Loading", 0), (Engine.Scene, PlayerPrefs.GetInt("Bitcoin")));
+        Do("pick 1", "Go_To_Game");
+        Assert.Equal(("Loading", 0, 1), (Engine.Scene, PlayerPrefs.GetInt("Bitcoin"), PlayerPrefs.GetInt("Language_Value")));
         Assert.Equal(50, Find("Loading_Bar").GetComponent<UnityEngine.UI.Slider>().value);
         Do("wait 5");
         Assert.Equal("Jogo", Engine.Scene);
@@ -158,9 +158,10 @@ public class GameTests
     public void Restart_clears_the_count_and_plays_a_new_run_from_0()
     {
         PlayerPrefs.SetInt("Bitcoin", 2);
+        PlayerPrefs.SetInt("Language_Value", 1);
         Engine.Load("Vitoria");
         Do("Reiniciar", "wait 45");
-        Assert.Equal(("Jogo", " 1"), (Engine.Scene, Text("Bitcoin_UI")));
+        Assert.Equal(("Jogo", " 1", 1), (Engine.Scene, Text("Bitcoin_UI"), PlayerPrefs.GetInt("Language_Value")));
     }
 
     [Fact]
