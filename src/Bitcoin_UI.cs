@@ -17,6 +17,6 @@ public class Bitcoin_UI : MonoBehaviour
         TMP_Pro_Bitcoin_UI.text = " " + N_De_Bitcoin;
         // The count is saved on every refresh so that Mostra_Bitcoin can show it in the next
         // scene.
-        PlayerPrefs.SetInt("Bitcoin", (N_De_Bitcoin));
+        PlayerPrefs.SetInt("Bitcoin", N_De_Bitcoin);
     }
 }
