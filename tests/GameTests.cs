@@ -81,7 +81,7 @@ public class GameTests
     }
 
     [Fact]
-    public void A_new_run_clears_the_prefs_and_fills_the_bar_into_Jogo()
+    public void A_new_run_clears_the_count_and_fills_the_bar_into_Jogo()
     {
         PlayerPrefs.SetInt("Bitcoin", 3);
         Do("pick 1", "Go_To_Game");
